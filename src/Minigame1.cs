@@ -62,6 +62,7 @@ public class Minigame1 : MonoBehaviour {
 		//Как только у игрока заканчиваются жизни, запускаем скрипт
 		if (lives <= 0) {
 			GC.miniGames = false;
+			GC.gameInProgress = false;
 			GC.KA.gameObject.SetActive(true);
 			Destroy (GC.curMG);
 			GC.cameraPos = 0;
