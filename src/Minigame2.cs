@@ -85,7 +85,7 @@ public class Minigame2 : MonoBehaviour {
 					// A hit adds 3 to the timer.
 					gameTimer += 3;
 					hit.transform.gameObject.renderer.sharedMaterial = mats[0];
-				} if (hit.transform.gameObject.tag == "MG_Hole") {
+				} else if (hit.transform.gameObject.tag == "MG_Hole") {
 					gameTimer --;
 				}
 
