@@ -59,8 +59,8 @@ public class Wardrobe : MonoBehaviour {
 		hatsSection=true;
 		costumeSection=false;
 		toysSection=false;
-		CheckHat();
 		CheckToy();
+		CheckHat();
 	}
 
 	/// <summary>
