@@ -104,11 +104,10 @@ namespace UnityEngine {
 			Input.down = Input.up = false;
 			GUI.click = null;
 			GUI.typed = null;
-			foreach (var go in destroying.ToArray())
-				if (go.transform.parent != null)
-					go.transform.parent = null;
-			foreach (var go in destroying.ToArray())
+			foreach (var go in destroying) {
+				go.transform.parent = null;
 				Remove(go);
+			}
 			destroying.Clear();
 			if (loading != null)
 				Load(loading);
