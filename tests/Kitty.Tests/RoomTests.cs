@@ -89,7 +89,7 @@ public class RoomTests {
 		Assert.Contains("Toy Untagged (-7, 0, -7)", caught);
 		Assert.Equal(10, Game.Kitty.stars);
 		Assert.InRange(Game.Kitty.curExp, 2, 15);
-		Assert.Equal(0, Game.Find<GameCore>("GameCore").KA.myWaypoint[5].GetComponent<Toy>().toyExp);
+		Assert.Equal(0, Game.Kitty.myWaypoint[5].GetComponent<Toy>().toyExp);
 	}
 
 	[Fact]
