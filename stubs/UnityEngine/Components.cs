@@ -57,9 +57,10 @@ namespace UnityEngine {
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) {
 			hit = new RaycastHit();
 			GameObject target = Input.target;
-			if (target == null || !target.activeInHierarchy || target.GetComponent<Collider>() == null)
+			Collider collider = target == null ? null : target.GetComponent<Collider>();
+			if (collider == null || !target.activeInHierarchy)
 				return false;
-			hit.collider = target.GetComponent<Collider>();
+			hit.collider = collider;
 			hit.transform = target.transform;
 			hit.point = Input.point ?? target.transform.position;
 			return true;
