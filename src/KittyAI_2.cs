@@ -80,9 +80,12 @@ public class KittyAI_2 : MonoBehaviour {
 				transform.LookAt(myTarget.transform);
 				navMA.destination = transform.position;
 				anim.Play("A_eat");
-				// A new coroutine starts on every frame spent at the bowl until the first one
-				// finishes and moves the target away.
-				StartCoroutine(StopEating(4.0f));
+				// One meal at a time: the coroutine starts on the first frame at the bowl.
+				if(!eating)
+				{
+					eating = true;
+					StartCoroutine(StopEating(4.0f));
+				}
 			}
 		}
 		
@@ -125,6 +128,7 @@ public class KittyAI_2 : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(waitTime);
 		satiety = 100.0f;
+		eating = false;
 		KA.isBasinFull = false;
 		myTarget = myWaypoint[2].gameObject;
 	}

@@ -52,6 +52,8 @@ public class RoomTests {
 		string emptied = Game.Play(null, "wait 5\nlook");
 		Assert.Contains("EmptyBowl Untagged (-2, 0, -6) bowl", emptied);
 		Assert.Equal(100, Game.Kitty2.satiety);
+		// One meal empties the bowl once: milk poured after it stays.
+		Assert.Contains("Milk Untagged (-2, 0, -6) milk", Game.Play(null, "click Pour Milk\nwait 1\nlook"));
 	}
 
 	[Fact]
