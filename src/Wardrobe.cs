@@ -161,7 +161,7 @@ public class Wardrobe : MonoBehaviour {
 			hatsSection=false;
 			Destroy (curToy);
 			curToy=Instantiate(catToys[toyNum],transform.position,Quaternion.identity)as GameObject;
-			curHat.transform.parent=hatSlot.transform;
+			curToy.transform.parent=transform;
 			CheckToy();
 		}
 
@@ -219,6 +219,7 @@ public class Wardrobe : MonoBehaviour {
 				Destroy (curToy);
 				toyNum--;
 				curToy=Instantiate(catToys[toyNum],transform.position,Quaternion.identity)as GameObject;
+				curToy.transform.parent=transform;
 				CheckToy();
 			}
 			
@@ -226,6 +227,7 @@ public class Wardrobe : MonoBehaviour {
 				Destroy (curToy);
 				toyNum++;
 				curToy=Instantiate(catToys[toyNum],transform.position,Quaternion.identity)as GameObject;
+				curToy.transform.parent=transform;
 				CheckToy();
 			}
 			

@@ -32,6 +32,7 @@ public class WardrobeTests {
 		string room = Game.Play(null, "click Back\nlook");
 		Assert.Contains("toy1(Clone) Untagged (-7, 0, -7) toy1", room);
 		Assert.DoesNotContain("toy2(Clone)", room);
+		Assert.DoesNotContain("toy1(Clone) Untagged (-4, 10, -10)", room);
 		Assert.Contains("button: Hide Menu", room);
 	}
 
