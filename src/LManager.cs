@@ -15,9 +15,13 @@ public class LManager : MonoBehaviour {
 	
 	void Start()
 	{
-		// The language follows the system setting, Russian giving 1 and anything else 0;
-		// ApplyLanguage only reads the stored choice back and does not rebuild the texts.
-		if(Application.systemLanguage == SystemLanguage.Russian)
+		// The language follows the stored choice where there is one, else the system setting,
+		// Russian giving 1 and anything else 0; ApplyLanguage rebuilds the texts through here.
+		if(PlayerPrefs.HasKey("MyLanguage"))
+		{
+			chosenLanguage = PlayerPrefs.GetInt("MyLanguage");
+		}
+		else if(Application.systemLanguage == SystemLanguage.Russian)
 		{
 			chosenLanguage = 1;
 		}
@@ -220,5 +224,6 @@ public class LManager : MonoBehaviour {
 	public void ApplyLanguage()
 	{
 		chosenLanguage = PlayerPrefs.GetInt("MyLanguage");
+		Start();
 	}
 }

@@ -158,6 +158,7 @@ namespace UnityEngine {
 		}
 
 		public static string GetString(string key) { return Get(key) ?? ""; }
+		public static bool HasKey(string key) { return Get(key) != null; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value); }

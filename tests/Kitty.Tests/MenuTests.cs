@@ -16,14 +16,20 @@ public class MenuTests {
 	}
 
 	[Theory]
-	[InlineData("", "button: Start New Game")]
-	[InlineData("ru-RU", "button: Начать Новую Игру")]
-	public void TextsAreEnglishUnlessTheSystemLanguageIsRussian(string culture, string newGame) {
+	[InlineData("", "button: Start New Game", 1, "button: Начать Новую Игру")]
+	[InlineData("ru-RU", "button: Начать Новую Игру", 0, "button: Start New Game")]
+	public void TextsAreEnglishUnlessTheSystemLanguageIsRussianOrAnotherIsApplied(string culture, string newGame, int other, string otherNewGame) {
 		CultureInfo before = CultureInfo.CurrentUICulture;
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
 		try {
 			Game.Launch();
 			Assert.Contains(newGame, Game.Play("MainMenu", "wait 1"));
+			// A chosen language shows at once and stays on the next scene. LManager's object is the
+			// scene's first.
+			PlayerPrefs.SetInt("MyLanguage", other);
+			Game.Find<LManager>("Untagged").ApplyLanguage();
+			Assert.Contains(otherNewGame, Game.Play(null, "wait 0"));
+			Assert.Contains(otherNewGame, Game.Play("MainMenu", "wait 1"));
 		} finally {
 			CultureInfo.CurrentUICulture = before;
 		}
