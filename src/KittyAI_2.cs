@@ -48,7 +48,7 @@ public class KittyAI_2 : MonoBehaviour {
 			}
 			else
 			{
-				int nowPlace = UnityEngine.Random.Range(0,2);
+				int nowPlace = Random.Range(0,2);
 				if(nowPlace == 0)
 				{
 					myWaypoint[0].transform.position = new Vector3(Random.Range(-4.0f,5.5f),0,Random.Range(4,-8));
