@@ -41,8 +41,8 @@ public class Toy : MonoBehaviour {
 
 			// Random.Range with ints excludes the max, so this picks 0 or 1 for one of two floor
 			// areas.
-			int negative=Random.Range(0,2);
-			if(negative==0){
+			int nowPlace=Random.Range(0,2);
+			if(nowPlace==0){
 				myTarget.transform.position=new Vector3(Random.Range(-4.0f,5.5f),0,Random.Range(4,-8));
 			}else{
 				myTarget.transform.position=new Vector3(Random.Range(10,15),0,Random.Range(9,-5));
