@@ -30,12 +30,12 @@ public class MainMenu : MonoBehaviour {
 	private int interstitialShowing;
 	private int soundDisabled;
 	void Start (){
-		// Settings are read after a half-second delay, so until Step1 runs the font size is 0,
-		// catExist is 0 and the Continue button stays hidden.
-		StartCoroutine (Step1(0.5f));
+		// Settings are read after a half-second delay, so until LoadSettings runs the font size
+		// is 0, catExist is 0 and the Continue button stays hidden.
+		StartCoroutine (LoadSettings(0.5f));
 
 	}
-	IEnumerator Step1(float waitTime){
+	IEnumerator LoadSettings(float waitTime){
 		yield return new WaitForSeconds (waitTime);
 		//Достаем 
 		soundDisabled = PlayerPrefs.GetInt ("SoundDisabled");
