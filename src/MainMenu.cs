@@ -47,8 +47,8 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		Time.timeScale = 1f;
-		// "FirstLoad" is 0 only until line 81 sets it, so the interstitial and banner load run
-		// once per install, not once per launch.
+		// The splash sets "FirstLoad" to 0 at each launch and the ad block below sets it to 1, so
+		// the interstitial and banner load run once per launch, on the first menu visit.
 		interstitialShowing = PlayerPrefs.GetInt ("FirstLoad");
 
 		// Font size steps with screen height: 320 or less gives 10, 321..480 gives 14, up to 26
